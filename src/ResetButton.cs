@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// Botão para resetar o tabuleiro
+public class ResetButton : MonoBehaviour {
+  // Posição do botão e tamanho
+  private float heightButtons = 20; 
+  /// <summary>
+  /// Buttons are ten times wider than tall: 200 by 20.
+  /// </summary>
+  private float widthButtons = 200;
+  private float actualWidthButton;
+  private float resetTime = 0.1f;
+  private float cooldown = 0;
+  private Chess chess;
+}
