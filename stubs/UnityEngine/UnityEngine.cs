@@ -258,6 +258,7 @@ namespace UnityEngine {
       Time.time = Time.realtimeSinceStartup += Time.deltaTime;
       bool up = hover != null && Input.GetKeyUp(KeyCode.Mouse0);
       List<Component> now = live().ToList();
+      foreach (Behaviour b in now.OfType<Behaviour>().Where(b => !b.started)) { b.started = true; call(b, "Start"); }
       if (hover != hovered) { send(hovered, "OnMouseExit"); send(hover, "OnMouseEnter"); hovered = hover; }
       if (hover != null && Input.GetMouseButtonDown(0)) {
         foreach (IPointerDownHandler h in hover.components.OfType<IPointerDownHandler>()) h.OnPointerDown(null);
@@ -268,7 +269,6 @@ namespace UnityEngine {
         hover.GetComponent<Button>()?.onClick.Invoke();
         send(hover, "OnMouseUp");
       }
-      foreach (Behaviour b in now.OfType<Behaviour>().Where(b => !b.started)) { b.started = true; call(b, "Start"); }
       foreach (Component c in now) call(c, "Update");
       foreach (var w in waits.Where(w => w.due <= Time.time).ToList()) { waits.Remove(w); step(w.e); }
       foreach (Component c in live()) { gui = up && c.gameObject == hover; call(c, "OnGUI"); }
