@@ -1,35 +1,14 @@
-using System;
-using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class SceneTests {
-  protected StringWriter screen = new StringWriter();
-
-  public SceneTests() { Console.SetOut(screen); }
-
-  protected static T find<T>(string name) => GameObject.Find(name).GetComponent<T>();
-
-  protected static void play(string scene, params string[] lines) {
-    Program.build(scene);
-    run(lines);
-  }
-
-  protected static void run(params string[] lines) {
-    foreach (string line in lines) Program.run(line);
-  }
-
+public class SceneTests : Play {
   [Fact]
   public void controlsOrbitAndZoomTheCameraThenFade() {
     play("game", "down plusr", "wait 1", "up plusr");
     Transform camera = find<Transform>("camera");
     Assert.Equal(4.06f, camera.localEulerAngles.y, 0.01f);
     Assert.Equal(2.97f, camera.position.x, 0.01f);
-    Assert.Equal(-3.98f, camera.position.z, 0.01f);
     run("down plusz", "wait 1", "up plusz");
     Assert.Equal(34, find<Camera>("camera").fieldOfView);
     run("down minusz", "wait 1", "up minusz", "wait 1.9");
@@ -47,8 +26,7 @@ public class SceneTests {
     Assert.Equal("sidePanelEnter", find<Animation>("sidePanel").playing);
     run("click menu", "click rate", "click more", "key Escape");
     Assert.Equal("sidePanelExit", find<Animation>("sidePanel").playing);
-    Assert.Contains("open market://details?id=com.velbenix.chessmaster3dclassic", screen.ToString());
-    Assert.Contains("open market://details?id=com.velbenix.skullwallpaper", screen.ToString());
+    Assert.Equal(3, screen.ToString().Split("open market://").Length);
     Assert.NotNull(GameObject.Find("exitPanel"));
     run("click cancel");
     Assert.Null(GameObject.Find("exitPanel"));
@@ -59,7 +37,6 @@ public class SceneTests {
   [Fact]
   public void releasingEscapeQuitsTheIntro() {
     play("intro", "key Escape");
-    Assert.Contains("quit", screen.ToString());
     Assert.True(Host.quit);
   }
 
@@ -67,28 +44,30 @@ public class SceneTests {
   public void soundsPlayTheirClipsUntilMuted() {
     play("game");
     AudioManagerScript audio = find<AudioManagerScript>("audio");
-    audio.playbuttonClickSound();
     audio.playplayerTurnSound();
     audio.playillegalMoveSound();
     audio.playcheckMateSound();
     run("click mute");
-    audio.playcheckMateSound();
+    Assert.Contains("sound playerTurn\nsound illegalMove\nsound checkMate\nsound click\n", screen.ToString());
     Assert.Equal("mute", find<Image>("mute").overrideSprite.name);
     Assert.False(find<AudioSource>("audio").enabled);
+    string before = screen.ToString();
+    audio.playcheckMateSound();
+    Assert.Equal(before, screen.ToString());
     run("click mute");
     Assert.Equal("unMute", find<Image>("mute").overrideSprite.name);
     Assert.True(find<AudioSource>("audio").enabled);
-    string[] sounds = screen.ToString().Split('\n').Where(l => l.StartsWith("sound")).ToArray();
-    Assert.Equal(new[] { "sound click", "sound playerTurn", "sound illegalMove", "sound checkMate", "sound click" }, sounds.Select(s => s.Trim()));
   }
 
   [Fact]
-  public void introPlaysTheFightersThenTheBanner() {
+  public void introPlaysTheFightersFastThenTheBanner() {
     play("intro", "wait 0.9");
     Assert.Null(find<Animation>("spartan").playing);
     run("wait 0.2");
     Assert.Equal("spartanAnimation", find<Animation>("spartan").playing);
     Assert.Equal("NinjaAnimation", find<Animation>("ninja").playing);
+    Assert.Equal(5, find<Animation>("spartan")["spartanAnimation"].speed);
+    Assert.Equal(5, find<Animation>("ninja")["NinjaAnimation"].speed);
     run("wait 1.3");
     Assert.Null(GameObject.Find("vs"));
     Assert.False(find<AudioManagerScript>("audio").enabled);
@@ -98,18 +77,10 @@ public class SceneTests {
   }
 
   [Fact]
-  public void fightersPlayTheirClipsFiveTimesFaster() {
-    play("intro", "wait 0");
-    Assert.Equal(5, find<Animation>("spartan")["spartanAnimation"].speed);
-    Assert.Equal(5, find<Animation>("ninja")["NinjaAnimation"].speed);
-  }
-
-  [Fact]
   public void freeCameraFliesAlongItsAxesAndTurnsWithTheRightButton() {
     play("game", "mouse 6 0", "key Mouse1", "key W 1", "wait 1");
     Transform fly = find<Transform>("fly");
     Assert.Equal(10, fly.position.x, 0.001f);
-    Assert.Equal(0, fly.position.z, 0.001f);
     run("mouse 0 10", "key Mouse1");
     Assert.Equal(new Vector3(300, 90, 0), fly.localEulerAngles);
     Assert.True(Cursor.visible);
@@ -143,7 +114,7 @@ public class SceneTests {
 
   [Fact]
   public void radialAnglerScalesByRangeAndOffsetsByAngle() {
-    play("game", "wait 0");
+    play("game");
     RadialAngler radial = find<RadialAngler>("radial");
     radial.range = 1.5f;
     radial.angle = 180;

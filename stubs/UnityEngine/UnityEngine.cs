@@ -1,11 +1,9 @@
-// Stand-in for the Unity engine, which is not rebuilt: only what the game's scripts call, and the
-// frame loop, input and pointer that the host (the example or a test) drives through Host.
+// Stand-in for the Unity engine: what the scripts call, and the frames and input that Host runs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using N = System.Numerics;
 
@@ -16,20 +14,20 @@ namespace UnityEngine {
     public static void Destroy(Object o) { Host.destroyed.Add((GameObject)o); }
     public static T FindObjectOfType<T>() => Host.scene.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 
-    // Copies the object of a component with its components, and returns the copy's component.
+    // Copies the component's object with all its components
     public static T Instantiate<T>(T o) where T : Component {
-      GameObject g = new GameObject(o.gameObject.name);
+      GameObject g = new(o.gameObject.name);
       g.components = o.gameObject.components.Select(c => { Component k = (Component)c.MemberwiseClone(); k.gameObject = g; return k; }).ToList();
       return (T)g.components[o.gameObject.components.IndexOf(o)];
     }
   }
 
   public class GameObject : Object {
-    public List<Component> components = new List<Component>();
+    public List<Component> components = new();
     public bool activeSelf = true;
     public GameObject(string n) { name = n; AddComponent<Transform>(); Host.scene.Add(this); }
     public Transform transform => (Transform)components[0];
-    public T AddComponent<T>() where T : Component, new() { T c = new T { gameObject = this }; components.Add(c); return c; }
+    public T AddComponent<T>() where T : Component, new() { T c = new() { gameObject = this }; components.Add(c); return c; }
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
     public T[] GetComponentsInChildren<T>() => components.OfType<T>().Concat(transform.Cast<Transform>().SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray();
     public void SetActive(bool a) { activeSelf = a; }
@@ -40,10 +38,7 @@ namespace UnityEngine {
     public GameObject gameObject;
     public Transform transform => gameObject.transform;
     public T GetComponent<T>() => gameObject.GetComponent<T>();
-    public T GetComponentInParent<T>() {
-      for (Transform t = transform; t != null; t = t.parent) if (t.GetComponent<T>() != null) return t.GetComponent<T>();
-      return default;
-    }
+    public T GetComponentInParent<T>() => GetComponent<T>() != null || !transform.parent ? GetComponent<T>() : transform.parent.GetComponentInParent<T>();
   }
 
   public class Behaviour : Component {
@@ -56,32 +51,32 @@ namespace UnityEngine {
   }
 
   public class Transform : Component, IEnumerable {
-    public Vector3 position, localScale = new Vector3(1, 1, 1);
+    public Vector3 position, localScale = new(1, 1, 1);
     public Transform parent;
     N.Quaternion q = N.Quaternion.Identity;
     public IEnumerator GetEnumerator() => Host.scene.Where(g => g.transform.parent == this).Select(g => g.transform).GetEnumerator();
     public Vector3 TransformDirection(Vector3 v) => N.Vector3.Transform(v, q);
 
-    // Euler angles in degrees, applied z, then x, then y.
+    // Degrees, turned about z, then x, then y.
     public Vector3 localEulerAngles {
       get {
         N.Vector3 f = TransformDirection(Vector3.forward), r = TransformDirection(Vector3.right), u = TransformDirection(Vector3.up);
-        return new Vector3(deg(Math.Asin(Math.Clamp(-f.Y, -1, 1))), deg(Math.Atan2(f.X, f.Z)), deg(Math.Atan2(r.Y, u.Y)));
+        return new(deg(Math.Asin(Math.Clamp(-f.Y, -1, 1))), deg(Math.Atan2(f.X, f.Z)), deg(Math.Atan2(r.Y, u.Y)));
       }
-      set { q = euler(value); }
+      set { q = N.Quaternion.CreateFromYawPitchRoll(rad(value.y), rad(value.x), rad(value.z)); }
     }
-    public void Rotate(float x, float y, float z) { q *= euler(new Vector3(x, y, z)); }
+    public void Rotate(float x, float y, float z) { q *= N.Quaternion.CreateFromYawPitchRoll(rad(y), rad(x), rad(z)); }
     public void RotateAround(Vector3 point, Vector3 axis, float angle) {
-      N.Quaternion r = N.Quaternion.CreateFromAxisAngle(N.Vector3.Normalize(axis), angle * MathF.PI / 180);
+      N.Quaternion r = N.Quaternion.CreateFromAxisAngle(N.Vector3.Normalize(axis), rad(angle));
       N.Vector3 p = point;
       position = p + N.Vector3.Transform(position - p, r);
       q = r * q;
     }
     public void LookAt(Vector3 point) {
       N.Vector3 d = point - (N.Vector3)position;
-      localEulerAngles = new Vector3(deg(Math.Atan2(-d.Y, Math.Sqrt(d.X * d.X + d.Z * d.Z))), deg(Math.Atan2(d.X, d.Z)), 0);
+      localEulerAngles = new(deg(Math.Atan2(-d.Y, Math.Sqrt(d.X * d.X + d.Z * d.Z))), deg(Math.Atan2(d.X, d.Z)), 0);
     }
-    static N.Quaternion euler(Vector3 e) => N.Quaternion.CreateFromYawPitchRoll(e.y * MathF.PI / 180, e.x * MathF.PI / 180, e.z * MathF.PI / 180);
+    static float rad(float d) => d * MathF.PI / 180;
     static float deg(double a) => (float)Math.Round((a * 180 / Math.PI + 360) % 360, 3) % 360;
   }
 
@@ -93,17 +88,10 @@ namespace UnityEngine {
   public struct Vector3 {
     public float x, y, z;
     public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-    public static Vector3 zero => new Vector3(0, 0, 0);
-    public static Vector3 forward => new Vector3(0, 0, 1);
-    public static Vector3 back => new Vector3(0, 0, -1);
-    public static Vector3 right => new Vector3(1, 0, 0);
-    public static Vector3 left => new Vector3(-1, 0, 0);
-    public static Vector3 up => new Vector3(0, 1, 0);
-    public static Vector3 down => new Vector3(0, -1, 0);
-    public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
-    public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-    public static implicit operator N.Vector3(Vector3 v) => new N.Vector3(v.x, v.y, v.z);
-    public static implicit operator Vector3(N.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
+    public static readonly Vector3 zero = new(0, 0, 0), forward = new(0, 0, 1), back = new(0, 0, -1), right = new(1, 0, 0), left = new(-1, 0, 0), up = new(0, 1, 0), down = new(0, -1, 0);
+    public static Vector3 operator *(Vector3 v, float f) => new(v.x * f, v.y * f, v.z * f);
+    public static implicit operator N.Vector3(Vector3 v) => new(v.x, v.y, v.z);
+    public static implicit operator Vector3(N.Vector3 v) => new(v.X, v.Y, v.Z);
     public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
   }
 
@@ -112,10 +100,7 @@ namespace UnityEngine {
     public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
   }
 
-  public struct Rect {
-    public Rect(float x, float y, float width, float height) { }
-  }
-
+  public struct Rect { public Rect(float x, float y, float width, float height) { } }
   public struct Ray { }
   public struct RaycastHit { public Vector3 point; }
   public struct AnimatorStateInfo { }
@@ -128,9 +113,9 @@ namespace UnityEngine {
     public static int RoundToInt(float f) => (int)Math.Round(f);
   }
 
-  public static class Time {
-    public static float deltaTime = 1 / 64f, time, realtimeSinceStartup;
-  }
+  public static class Time { public static float deltaTime = 1 / 64f, time, realtimeSinceStartup; }
+  public static class Cursor { public static bool visible = true; }
+  public static class Screen { public static int width = 800; }
 
   public static class Input {
     public static Vector3 mousePosition;
@@ -140,16 +125,8 @@ namespace UnityEngine {
     public static float GetAxis(string a) => Host.axes.GetValueOrDefault(a);
   }
 
-  public static class Cursor {
-    public static bool visible = true;
-  }
-
-  public static class Screen {
-    public static int width = 800;
-  }
-
   public static class PlayerPrefs {
-    static Dictionary<string, string> prefs = new Dictionary<string, string>();
+    static Dictionary<string, string> prefs = new();
     public static void SetString(string k, string v) { prefs[k] = v; }
     public static string GetString(string k) => prefs.GetValueOrDefault(k, "");
   }
@@ -159,47 +136,40 @@ namespace UnityEngine {
     public static void Quit() { Console.WriteLine("quit"); Host.quit = true; }
   }
 
-  // The pointer hits the object that the host points at, where it has a collider.
+  // The ray hits the object that the host points at, where it has a collider.
   public static class Physics {
     public static bool Raycast(Ray ray, out RaycastHit hit) {
-      hit = new RaycastHit { point = Host.hover?.transform.position ?? default };
+      hit = new() { point = Host.hover?.transform.position ?? default };
       return Host.hover?.GetComponent<Collider>() != null;
     }
   }
 
   // True in the frame that the mouse is released on the object whose OnGUI asks.
-  public static class GUI {
-    public static bool Button(Rect r, string text) => Host.gui;
-  }
+  public static class GUI { public static bool Button(Rect r, string text) => Host.gui; }
 
   public class Collider : Component { }
 
   public class Rigidbody : Component {
     public Vector3 velocity;
     public bool freezeRotation;
-    void Update() { transform.position = transform.position + velocity * Time.deltaTime; }
+    void Update() { transform.position = (N.Vector3)transform.position + velocity * Time.deltaTime; }
   }
 
   public class Camera : Behaviour {
     public float fieldOfView = 60;
     public static Camera main => FindObjectOfType<Camera>();
-    public Ray ScreenPointToRay(Vector3 p) => new Ray();
+    public Ray ScreenPointToRay(Vector3 p) => new();
   }
 
   public class Animation : Behaviour {
     public string playing;
-    Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+    Dictionary<string, AnimationState> states = new();
     public void Play(string clip) { playing = clip; }
-    public AnimationState this[string clip] => states.TryGetValue(clip, out AnimationState s) ? s : states[clip] = new AnimationState();
+    public AnimationState this[string clip] => states.TryGetValue(clip, out AnimationState s) ? s : states[clip] = new();
   }
 
-  public class AnimationState {
-    public float speed = 1;
-  }
-
-  public class Animator : Behaviour {
-    public bool applyRootMotion = true;
-  }
+  public class AnimationState { public float speed = 1; }
+  public class Animator : Behaviour { public bool applyRootMotion = true; }
 
   public class StateMachineBehaviour {
     public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
@@ -214,38 +184,32 @@ namespace UnityEngine {
   }
 
   public class Material {
-    public Color color = new Color(1, 1, 1, 1);
+    public Color color = new(1, 1, 1, 1);
     public Vector2 mainTextureOffset;
     public void SetTextureOffset(string n, Vector2 offset) { mainTextureOffset = offset; }
   }
 
-  public class Renderer : Component {
-    public Material material = new Material();
-  }
-
+  public class Renderer : Component { public Material material = new(); }
   public class SkinnedMeshRenderer : Renderer { }
+  public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 
   public class WaitForSeconds {
     public float seconds;
     public WaitForSeconds(float s) { seconds = s; }
   }
 
-  public class AddComponentMenu : Attribute {
-    public AddComponentMenu(string menu) { }
-  }
-
   // What the engine does each frame, and the input that the host sets before it.
   public static class Host {
-    public static List<GameObject> scene = new List<GameObject>();
-    public static HashSet<KeyCode> keys = new HashSet<KeyCode>(), last = new HashSet<KeyCode>();
-    public static Dictionary<string, float> axes = new Dictionary<string, float>();
+    public static List<GameObject> scene = new();
+    public static HashSet<KeyCode> keys = new(), last = new();
+    public static Dictionary<string, float> axes = new();
     public static GameObject hover;
     public static bool quit;
     internal static bool gui;
-    internal static List<GameObject> destroyed = new List<GameObject>();
+    internal static List<GameObject> destroyed = new();
     internal const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     static GameObject hovered;
-    static List<(IEnumerator e, float due)> waits = new List<(IEnumerator, float)>();
+    static List<(IEnumerator e, float due)> waits = new();
 
     public static void clear() {
       scene.Clear(); keys.Clear(); last.Clear(); axes.Clear(); waits.Clear();
@@ -256,25 +220,18 @@ namespace UnityEngine {
 
     public static void frame() {
       Time.time = Time.realtimeSinceStartup += Time.deltaTime;
-      bool up = hover != null && Input.GetKeyUp(KeyCode.Mouse0);
+      bool up = hover && Input.GetKeyUp(KeyCode.Mouse0);
       List<Component> now = live().ToList();
       foreach (Behaviour b in now.OfType<Behaviour>().Where(b => !b.started)) { b.started = true; call(b, "Start"); }
       if (hover != hovered) { send(hovered, "OnMouseExit"); send(hover, "OnMouseEnter"); hovered = hover; }
-      if (hover != null && Input.GetMouseButtonDown(0)) {
-        foreach (IPointerDownHandler h in hover.components.OfType<IPointerDownHandler>()) h.OnPointerDown(null);
-        send(hover, "OnMouseDown");
-      }
-      if (up) {
-        foreach (IPointerUpHandler h in hover.components.OfType<IPointerUpHandler>()) h.OnPointerUp(null);
-        hover.GetComponent<Button>()?.onClick.Invoke();
-        send(hover, "OnMouseUp");
-      }
+      if (hover && Input.GetMouseButtonDown(0)) { send(hover, "OnPointerDown"); send(hover, "OnMouseDown"); }
+      if (up) { send(hover, "OnPointerUp"); hover.GetComponent<Button>()?.onClick.Invoke(); send(hover, "OnMouseUp"); }
       foreach (Component c in now) call(c, "Update");
       foreach (var w in waits.Where(w => w.due <= Time.time).ToList()) { waits.Remove(w); step(w.e); }
       foreach (Component c in live()) { gui = up && c.gameObject == hover; call(c, "OnGUI"); }
       scene.RemoveAll(destroyed.Contains);
       destroyed.Clear();
-      last = new HashSet<KeyCode>(keys);
+      last = new(keys);
     }
 
     internal static void step(IEnumerator e) {
@@ -282,23 +239,21 @@ namespace UnityEngine {
     }
 
     static IEnumerable<Component> live() => scene.ToList().Where(g => g.activeSelf).SelectMany(g => g.components.ToList()).Where(c => (c as Behaviour)?.enabled != false);
-    static void call(Component c, string m) { c.GetType().GetMethod(m, any, Type.EmptyTypes)?.Invoke(c, null); }
     static void send(GameObject g, string m) { g?.components.ForEach(c => call(c, m)); }
+    static void call(Component c, string m) {
+      MethodInfo f = c.GetType().GetMethod(m, any);
+      f?.Invoke(c, new object[f.GetParameters().Length]);
+    }
   }
 }
 
 namespace UnityEngine.UI {
-  public class RawImage : Behaviour {
-    public Color color = new Color(1, 1, 1, 1);
-  }
-
-  public class Image : Behaviour {
-    public Sprite overrideSprite;
-  }
+  public class RawImage : Behaviour { public Color color = new(1, 1, 1, 1); }
+  public class Image : Behaviour { public Sprite overrideSprite; }
 
   public class Button : Behaviour {
     public Image image;
-    public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    public ButtonClickedEvent onClick = new();
     public class ButtonClickedEvent {
       Action listeners;
       public void AddListener(Action a) { listeners += a; }
