@@ -1,5 +1,4 @@
-// Does the engine's part: builds the scene that Unity's scene file would hold, runs its frames,
-// turns typed lines into the engine's input and prints what the screen would show.
+// The engine's part: builds the scene, runs its frames, turns lines into input, prints the screen.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -40,18 +39,25 @@ public static class Program {
     add<Renderer>("icon1").transform.parent = icons.transform;
     add<Renderer>("icon2").transform.parent = icons.transform;
     for (int i = 0; i < 12; i++) {
-      // The piece prefabs are kept out of the scene, named by their letter on the printed board.
+      // Prefabs, kept out of the scene and named by their letter on the board
       Bouncy prefab = add<Bouncy>("KQBNPRkqbnpr"[i].ToString());
       prefab.gameObject.AddComponent<Renderer>();
       Host.scene.Remove(prefab.gameObject);
       typeof(Pieces).GetFields()[i].SetValue(icons, prefab.transform);
     }
 
+    Chess chess = add<Chess>("board");
+    chess.pieces = icons;
+    chess.audioManager = audio;
+    chess.transform.position = new Vector3(3.5f, 0, 3.5f);
+    for (int i = 0; i < 64; i++) add<Collider>("abcdefgh"[i % 8] + "" + (i / 8 + 1)).transform.position = new Vector3(i % 8, 0, i / 8);
+    add<ResetButton>("reset");
+    add<UndoButton>("undo");
+
     Camera camera = add<Camera>("camera");
     camera.transform.position = new Vector3(3.5f, 8, -4);
     CameraMovement movement = camera.gameObject.AddComponent<CameraMovement>();
-    movement.target = new GameObject("target").transform;
-    movement.target.position = new Vector3(3.5f, 0, 3.5f);
+    movement.target = chess.transform;
     movement.controllerBG = add<RawImage>("controller").gameObject;
     movement.plusrBG = control("plusr");
     movement.minusrBG = control("minusr");
@@ -101,7 +107,7 @@ public static class Program {
         default: throw new FormatException();
       }
     }
-    catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+    catch (Exception e) when (e is FormatException or ArgumentException or IndexOutOfRangeException) {
       Console.WriteLine("unknown: " + line);
       return;
     }
@@ -111,6 +117,12 @@ public static class Program {
     Console.WriteLine("active: " + string.Join(" ", new[] { "exitPanel", "vs" }.Where(n => GameObject.Find(n))));
     foreach (Animation a in all<Animation>().Where(a => a.playing != null))
       Console.WriteLine($"{a.gameObject.name} plays {a.playing} at speed {a[a.playing].speed}");
+    if (GameObject.Find("board")) Console.Write(board());
+  }
+
+  // Rank 8 first, from where the pieces' objects stand
+  public static string board() {
+    return string.Concat(Enumerable.Range(0, 64).Select(i => (all<Bouncy>().FirstOrDefault(b => b.transform.position.x == i % 8 && b.transform.position.z == 7 - i / 8)?.gameObject.name ?? ".") + (i % 8 == 7 ? "\n" : "")));
   }
 
   static void frames(float seconds) {

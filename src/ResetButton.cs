@@ -13,4 +13,16 @@ public class ResetButton : MonoBehaviour {
   private float resetTime = 0.1f;
   private float cooldown = 0;
   private Chess chess;
+
+  void Start() {
+    chess = FindObjectOfType<Chess>();
+  }
+
+  void OnGUI() {
+    actualWidthButton = Mathf.Min(widthButtons, Screen.width / 4);
+    if (GUI.Button(new Rect(10, 10, actualWidthButton, heightButtons), "Reset") && Time.time >= cooldown) {
+      cooldown = Time.time + resetTime;
+      chess.reset();
+    }
+  }
 }
