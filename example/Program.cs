@@ -122,7 +122,8 @@ public static class Program {
 
   // Rank 8 first, from where the pieces' objects stand
   public static string board() {
-    return string.Concat(Enumerable.Range(0, 64).Select(i => (all<Bouncy>().FirstOrDefault(b => b.transform.position.x == i % 8 && b.transform.position.z == 7 - i / 8)?.gameObject.name ?? ".") + (i % 8 == 7 ? "\n" : "")));
+    Bouncy[] pieces = all<Bouncy>();
+    return string.Concat(Enumerable.Range(0, 64).Select(i => (pieces.FirstOrDefault(b => b.transform.position.x == i % 8 && b.transform.position.z == 7 - i / 8)?.gameObject.name ?? ".") + (i % 8 == 7 ? "\n" : "")));
   }
 
   static void frames(float seconds) {
