@@ -74,7 +74,7 @@ public class Chess : MonoBehaviour {
       audioManager.playillegalMoveSound();
       return;
     }
-    history.Add(Array.ConvertAll(board, s => s.Clone()));
+    history.Add(copy());
     select(null);
     play(move);
     List<AIMove> moves = legal(side.Black);
@@ -126,7 +126,7 @@ public class Chess : MonoBehaviour {
   // Se, depois da jogada, o rei de quem joga (ou a peça movida) pode ser tomado
   bool threatened(AIMove m, bool king) {
     ChessSquare[] saved = board;
-    board = Array.ConvertAll(board, s => s.Clone());
+    board = copy();
     side s = board[index(m.initialPos)].sideSquare;
     shift(m);
     bool taken = attacked(king ? kingOf(s) : index(m.finalPos), s);
@@ -204,6 +204,10 @@ public class Chess : MonoBehaviour {
   void place(int i) {
     board[i].obj.SetActive(true);
     board[i].obj.transform.position = new Vector3(pos(i).x, 0.1f, pos(i).y);
+  }
+
+  ChessSquare[] copy() {
+    return Array.ConvertAll(board, s => s.Clone());
   }
 
   int kingOf(side s) {
