@@ -49,7 +49,7 @@ public class CameraMovement : MonoBehaviour {
 		if(PlayerPrefs.GetString("MoveCommand")=="null"){
 			timeCountFlag = true;
 			if(timeCounter>=2f){
-				trasnparentControll();
+				transparentControll();
 			}
 		}
 
@@ -107,7 +107,7 @@ public class CameraMovement : MonoBehaviour {
 		minuszBG.GetComponent<RawImage>().color = new Color(1,1,1,1);
 	}
 
-	public void trasnparentControll(){
+	public void transparentControll(){
 		controllerBG.GetComponent<RawImage>().color = new Color(1,1,1,minAlpha);
 		plusrBG.GetComponent<RawImage>().color = new Color(1,1,1,minAlpha);
 		minusrBG.GetComponent<RawImage>().color = new Color(1,1,1,minAlpha);
