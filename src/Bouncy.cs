@@ -3,7 +3,7 @@ using UnityEngine;
 public class Bouncy : MonoBehaviour {
 
 	private bool bouncing;
-	private float cooldown;
+	private float bounceStart;
 
 	// Use this for initialization
 	void Start () {
@@ -17,7 +17,7 @@ public class Bouncy : MonoBehaviour {
 	public void bounce(){
 		if (bouncing==false){
 			bouncing = true;
-			cooldown = Time.realtimeSinceStartup;
+			bounceStart = Time.realtimeSinceStartup;
 		}
 	}
 
@@ -32,7 +32,7 @@ public class Bouncy : MonoBehaviour {
 		else {
 			// Each one-second cycle rises for half a second and falls for the other half at 0.2
 			// units per second, so the piece moves about 0.1 units each way.
-			if((Time.realtimeSinceStartup - cooldown)%1 < .5f) {
+			if((Time.realtimeSinceStartup - bounceStart)%1 < .5f) {
 				gameObject.transform.position = new Vector3 (gameObject.transform.position.x,gameObject.transform.position.y+.2f*Time.deltaTime, gameObject.transform.position.z);
 			}
 			else{
